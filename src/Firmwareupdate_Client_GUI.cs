@@ -285,7 +285,7 @@ namespace UpdateClient
                 throw new NotFoundException("loot folder");
             }
 
-            File.WriteAllText(loot_path[loot_path.Length - 1] + "\\fwhash.json", MakeJson(model).ToString());
+            File.WriteAllText(Path.Combine(loot_path[loot_path.Length - 1], "fwhash.json"), MakeJson(model).ToString());
         }
 
         private JObject MakeJson(string model)

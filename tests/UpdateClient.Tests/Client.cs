@@ -1,4 +1,6 @@
 using System.Diagnostics;
+using System.Security.Cryptography;
+using System.Text.Json.Nodes;
 
 namespace UpdateClient.Tests;
 
@@ -21,6 +23,30 @@ public sealed class Client : IDisposable
         while (!File.Exists(Path.Combine(dir.FullName, "src", "UpdateClient.csproj")))
             dir = dir.Parent!;
         return dir.FullName;
+    }
+
+    // Writes each file under the client's folder with content of its own; returns the contents by path.
+    public Dictionary<string, byte[]> Write(params string[] paths)
+    {
+        var files = new Dictionary<string, byte[]>();
+        foreach (var path in paths)
+        {
+            var content = new byte[3000 + 1000 * files.Count];
+            new Random(files.Count).NextBytes(content);
+            var full = Path.Combine(Folder, path);
+            Directory.CreateDirectory(Path.GetDirectoryName(full)!);
+            File.WriteAllBytes(full, content);
+            files[path] = content;
+        }
+        return files;
+    }
+
+    // Checks that a manifest (fwhash.json or the session's JSON) gives the size and SHA-256 of the content.
+    public static void AssertEntry(string manifest, string key, byte[] content)
+    {
+        var entry = JsonNode.Parse(manifest)![key]!;
+        Assert.Equal(content.Length, (long)entry["Size"]!);
+        Assert.Equal(Convert.ToHexStringLower(SHA256.HashData(content)), (string)entry["Hash"]!);
     }
 
     public (int Code, string Output) Run(params string[] args)
