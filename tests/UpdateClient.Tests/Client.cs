@@ -52,6 +52,8 @@ public sealed class Client : IDisposable
     public (int Code, string Output) Run(params string[] args)
     {
         var info = new ProcessStartInfo("mono") { RedirectStandardOutput = true, RedirectStandardError = true };
+        // Mono 6.8 at times aborts at exit (an assertion in mono-threads.c) after an update; hybrid suspend avoids it.
+        info.Environment["MONO_THREADS_SUSPEND"] = "hybrid";
         info.ArgumentList.Add(Path.Combine(Folder, "UpdateClient.exe"));
         foreach (var arg in args) info.ArgumentList.Add(arg);
         using var process = Process.Start(info)!;
