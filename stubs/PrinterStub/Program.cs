@@ -27,8 +27,9 @@ while (true)
     var request = context.Request;
     var response = context.Response;
     var path = request.Url!.AbsolutePath;
-    var body = new MemoryStream();
-    request.InputStream.CopyTo(body);
+    var received = new MemoryStream();
+    request.InputStream.CopyTo(received);
+    var body = received.ToArray();
 
     response.StatusCode = 404;
     if (request.HttpMethod == "GET" && path == "/status.json")
@@ -40,15 +41,15 @@ while (true)
     }
     else if (request.HttpMethod == "POST" && path == "/update/session")
     {
-        File.WriteAllBytes(Path.Combine(folder, "session.json"), body.ToArray());
+        File.WriteAllBytes(Path.Combine(folder, "session.json"), body);
         Console.WriteLine("session opened");
         response.StatusCode = 201;
     }
     else if (request.HttpMethod == "POST" && path.StartsWith(firmwares))
     {
         var name = path.Substring(firmwares.Length);
-        File.WriteAllBytes(Path.Combine(folder, name), body.ToArray());
-        Console.WriteLine($"{name} {body.Length} {Convert.ToHexStringLower(SHA256.HashData(body.ToArray()))}");
+        File.WriteAllBytes(Path.Combine(folder, name), body);
+        Console.WriteLine($"{name} {body.Length} {Convert.ToHexStringLower(SHA256.HashData(body))}");
         response.StatusCode = 201;
     }
     else if (request.HttpMethod == "DELETE" && path == "/update/session")
