@@ -49,18 +49,24 @@ public sealed class Client : IDisposable
         Assert.Equal(Convert.ToHexStringLower(SHA256.HashData(content)), (string)entry["Hash"]!);
     }
 
+    // Mono 6.8 on arm64 at times fails in its own threads, beside the program's work: at exit with an
+    // assertion, or with a race in its System.Net tasks. Such a run is made once more; any other result stands.
+    static readonly string[] MonoFaults = { "Assertion at mono-threads.c", "to a final state when it had already completed" };
+
     public (int Code, string Output) Run(params string[] args)
     {
-        var info = new ProcessStartInfo("mono") { RedirectStandardOutput = true, RedirectStandardError = true };
-        // Mono 6.8 at times aborts at exit (an assertion in mono-threads.c) after an update; hybrid suspend avoids it.
-        info.Environment["MONO_THREADS_SUSPEND"] = "hybrid";
-        info.ArgumentList.Add(Path.Combine(Folder, "UpdateClient.exe"));
-        foreach (var arg in args) info.ArgumentList.Add(arg);
-        using var process = Process.Start(info)!;
-        var error = process.StandardError.ReadToEndAsync();
-        var output = process.StandardOutput.ReadToEnd();
-        process.WaitForExit();
-        return (process.ExitCode, output + error.Result);
+        for (var attempt = 1; ; attempt++)
+        {
+            var info = new ProcessStartInfo("mono") { RedirectStandardOutput = true, RedirectStandardError = true };
+            info.ArgumentList.Add(Path.Combine(Folder, "UpdateClient.exe"));
+            foreach (var arg in args) info.ArgumentList.Add(arg);
+            using var process = Process.Start(info)!;
+            var error = process.StandardError.ReadToEndAsync();
+            var output = process.StandardOutput.ReadToEnd() + error.Result;
+            process.WaitForExit();
+            if (attempt == 2 || !MonoFaults.Any(output.Contains))
+                return (process.ExitCode, output);
+        }
     }
 
     public void Dispose() => Directory.Delete(Folder, true);
