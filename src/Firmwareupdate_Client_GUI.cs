@@ -185,8 +185,8 @@ namespace UpdateClient
 
                 switch (model)
                 {
-                    case "ries":
-                    case "wries":
+                    case PROJECT.RI1000:
+                    case PROJECT.RI2000:
                         LogWrite("CTL1");
                         if (PostFile(uri + URL.FIRMWARE + URL.ENGINE1, engine1_path[engine1_path.Length - 1]) != 201)
                             return -1;
@@ -196,15 +196,15 @@ namespace UpdateClient
                             return -1;
                         break;
 
-                    case "riesx":
+                    case PROJECT.RI1000X:
                         LogWrite("FRONT CTL");
                         if (PostFile(uri + URL.FIRMWARE + URL.FRONT_ENGINE, front_engine_path[front_engine_path.Length - 1]) != 201)
                             return -1;
                         break;
 
 
-                    case "wriesx":
-                    case "asti":
+                    case PROJECT.RI2000X:
+                    case PROJECT.ASTI:
                         LogWrite("FRONT CTL");
                         if (PostFile(uri + URL.FIRMWARE + URL.FRONT_ENGINE, front_engine_path[front_engine_path.Length - 1]) != 201)
                             return -1;
@@ -399,8 +399,8 @@ namespace UpdateClient
 
                 switch (model)
                 {
-                    case "ries":
-                    case "wries":
+                    case PROJECT.RI1000:
+                    case PROJECT.RI2000:
                         engine1_info.Add("Size", new FileInfo(engine1_path[engine1_path.Length - 1]).Length);
                         engine1_info.Add("Hash", GetChecksum(engine1_path[engine1_path.Length - 1]));
 
@@ -411,15 +411,15 @@ namespace UpdateClient
                         json.Add("engine2.ctl", engine2_info);
                         break;
 
-                    case "riesx":
+                    case PROJECT.RI1000X:
                         front_engine_info.Add("Size", new FileInfo(front_engine_path[front_engine_path.Length - 1]).Length);
                         front_engine_info.Add("Hash", GetChecksum(front_engine_path[front_engine_path.Length - 1]));
 
                         json.Add("front_engine.ctl", front_engine_info);
                         break;
 
-                    case "wriesx":
-                    case "asti":
+                    case PROJECT.RI2000X:
+                    case PROJECT.ASTI:
                         front_engine_info.Add("Size", new FileInfo(front_engine_path[front_engine_path.Length - 1]).Length);
                         front_engine_info.Add("Hash", GetChecksum(front_engine_path[front_engine_path.Length - 1]));
 
@@ -473,27 +473,27 @@ namespace UpdateClient
 
             switch (model)
             {
-                case "ries":
+                case PROJECT.RI1000:
                     if (httpWebResponse.Server.Equals("Ralvirix Ri-1000"))
                         resultCode = (int)httpWebResponse.StatusCode;
                     break;
 
-                case "riesx":
+                case PROJECT.RI1000X:
                     if (httpWebResponse.Server.Equals("Ralvirix Ri-1000X"))
                         resultCode = (int)httpWebResponse.StatusCode;
                     break;
 
-                case "wries":
+                case PROJECT.RI2000:
                     if (httpWebResponse.Server.Equals("Ralvirix Ri-2000"))
                         resultCode = (int)httpWebResponse.StatusCode;
                     break;
 
-                case "wriesx":
+                case PROJECT.RI2000X:
                     if (httpWebResponse.Server.Equals("Ralvirix Ri-2000X"))
                         resultCode = (int)httpWebResponse.StatusCode;
                     break;
 
-                case "asti":
+                case PROJECT.ASTI:
                     if (httpWebResponse.Server.Equals("Ralvirix Ri-4000"))
                         resultCode = (int)httpWebResponse.StatusCode;
                     break;
