@@ -259,33 +259,33 @@ namespace UpdateClient
 
             string load_path = AppDomain.CurrentDomain.BaseDirectory;
             LogWrite("loot_path : " + load_path);
-            string[] loot_path = null;
+            string[] root_path = null;
 
             switch(model)
             {
                 case PROJECT.RI1000:
-                    loot_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI1000_folder + "*");
+                    root_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI1000_folder + "*");
                     break;
                 case PROJECT.RI1000X:
-                    loot_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI1000X_folder + "*");
+                    root_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI1000X_folder + "*");
                     break;
                 case PROJECT.RI2000:
-                    loot_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI2000_folder + "*");
+                    root_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI2000_folder + "*");
                     break;
                 case PROJECT.RI2000X:
-                    loot_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI2000X_folder + "*");
+                    root_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI2000X_folder + "*");
                     break;
                 case PROJECT.ASTI:
-                    loot_path = Directory.GetDirectories(load_path, "*" + FILLTER.ASTI_folder + "*");
+                    root_path = Directory.GetDirectories(load_path, "*" + FILLTER.ASTI_folder + "*");
                     break;
             }
 
-            if (loot_path.Length == 0)
+            if (root_path.Length == 0)
             {
                 throw new NotFoundException("loot folder");
             }
 
-            File.WriteAllText(Path.Combine(loot_path[loot_path.Length - 1], "fwhash.json"), MakeJson(model).ToString());
+            File.WriteAllText(Path.Combine(root_path[root_path.Length - 1], "fwhash.json"), MakeJson(model).ToString());
         }
 
         private JObject MakeJson(string model)
@@ -295,7 +295,7 @@ namespace UpdateClient
             JObject json = new JObject();
 
             string load_path = AppDomain.CurrentDomain.BaseDirectory;
-            string[] loot_path = null;
+            string[] root_path = null;
             string[] ctl_folder_path = null;
 
             LogWrite("loot_path : " + load_path);
@@ -305,28 +305,28 @@ namespace UpdateClient
                 switch (model)
                 {
                     case PROJECT.RI1000:
-                        loot_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI1000_folder + "*");
+                        root_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI1000_folder + "*");
                         break;
                     case PROJECT.RI1000X:
-                        loot_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI1000X_folder + "*");
+                        root_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI1000X_folder + "*");
                         break;
                     case PROJECT.RI2000:
-                        loot_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI2000_folder + "*");
+                        root_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI2000_folder + "*");
                         break;
                     case PROJECT.RI2000X:
-                        loot_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI2000X_folder + "*");
+                        root_path = Directory.GetDirectories(load_path, "*" + FILLTER.RI2000X_folder + "*");
                         break;
                     case PROJECT.ASTI:
-                        loot_path = Directory.GetDirectories(load_path, "*" + FILLTER.ASTI_folder + "*");
+                        root_path = Directory.GetDirectories(load_path, "*" + FILLTER.ASTI_folder + "*");
                         break;
                 }
 
-                if (loot_path.Length == 0)
+                if (root_path.Length == 0)
                 {
                     throw new NotFoundException("loot folder");
                 }
 
-                ctl_folder_path = Directory.GetDirectories(loot_path[loot_path.Length-1], "*" + FILLTER.CTL_folder + "*");
+                ctl_folder_path = Directory.GetDirectories(root_path[root_path.Length-1], "*" + FILLTER.CTL_folder + "*");
 
                 LogWrite("ctl folder : " + ctl_folder_path[ctl_folder_path.Length - 1]);
 
@@ -371,8 +371,8 @@ namespace UpdateClient
                         break;
                 }
 
-                gib_path = Directory.GetFiles(loot_path[loot_path.Length - 1], "*" + FILLTER.gib + "*");
-                scb_path = Directory.GetFiles(loot_path[loot_path.Length - 1], "*" + FILLTER.scb + "*");
+                gib_path = Directory.GetFiles(root_path[root_path.Length - 1], "*" + FILLTER.gib + "*");
+                scb_path = Directory.GetFiles(root_path[root_path.Length - 1], "*" + FILLTER.scb + "*");
 
                 if (gib_path.Length == 0)
                 {
