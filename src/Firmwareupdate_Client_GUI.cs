@@ -428,7 +428,7 @@ namespace UpdateClient
                         rear_engine_info.Add("Size", new FileInfo(rear_engine_path[rear_engine_path.Length - 1]).Length);
                         rear_engine_info.Add("Hash", GetChecksum(rear_engine_path[rear_engine_path.Length - 1]));
 
-                        json.Add("rear_engine.ctl", rear_engine_info); ;
+                        json.Add("rear_engine.ctl", rear_engine_info);
                         break;
                 }
 
